@@ -6,6 +6,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
+using ConsoliPELDERIXUtills = ConsoliGSSUtills;
+using PELDERIXInAppPurchases = GSSInAppPurchases;
 
 
 public class GameplayScript : MonoBehaviour, IGSSInAppPurchases

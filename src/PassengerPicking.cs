@@ -78,8 +78,8 @@ public class PassengerPicking : MonoBehaviour {
 		} else if (rand == 4) {
 			str = "Let's Drive to the Airport and Drop the Lady on time";
 		} 
-		FindObjectOfType<GameplayScript> ().objectiveText.text = str;
 		FindObjectOfType<GameplayScript>().ShowObjectiveDialog();
+		FindObjectOfType<GameplayScript> ().objectiveText.text = str;
 		// Destroying the zone ends its trigger and Update calls.
 		Destroy (gameObject);
 	}
