@@ -208,6 +208,9 @@ public static class Scenes
         Obj("Chekpoint");
         Hide("Trailer.ParkingPosition");
 
+        foreach (string bar in new[] { "Destination", "GasStation.gasfilling", "CargoPoint", "PickupZone", "SwitchZone" })
+            Obj(bar.Contains(".") ? bar : bar + ".parkingfill").GetComponent<Image>().fillAmount = 0;
+
         // Army boarding: the soldiers walk the first path to the truck's step, the second to the seat.
         PathManager[] paths = { Path("ArmyPath0", new Vector3(0, 0, 0), new Vector3(10, 0, 0)), Path("ArmyPath1", new Vector3(10, 1, 0), new Vector3(10, 1, 5)) };
         GameObject[] soldiers = Enumerable.Range(0, 2).Select(i => Obj("Soldier" + i, typeof(BoxCollider), typeof(splineMove), typeof(Animation))).ToArray();
@@ -274,7 +277,7 @@ public static class Scenes
         Obj("TypedText", typeof(AudioSource));
         Add<RotateCar>("ShowroomCar");
         Add<WheelRotate>("Wheel");
-        Add<WheelCollider>("WheelWithCollider").rpm = 60;
+        Add<WheelCollider>("WheelWithCollider").rpm = 45;
         Add<rotateWheel>("WheelWithCollider");
         Add<WheelCollider>("WheelCollider").rpm = 30;
         Wire(Add<RotateWheelUsingWheelCollider>("WheelCollider"), 10, "wheel");
