@@ -41,9 +41,7 @@ namespace Holoville.HOTween
         /// <summary>The point at fraction t of the path's length.</summary>
         public Vector3 GetPointOnPath(float t)
         {
-            float total = 0;
-            for (int i = 1; i < path.Length; i++) total += Vector3.Distance(path[i - 1], path[i]);
-            float left = Mathf.Clamp01(t) * total;
+            float left = Mathf.Clamp01(t) * PathLength();
             for (int i = 1; i < path.Length; i++)
             {
                 float leg = Vector3.Distance(path[i - 1], path[i]);
@@ -51,6 +49,13 @@ namespace Holoville.HOTween
                 left -= leg;
             }
             return path[path.Length - 1];
+        }
+
+        internal float PathLength()
+        {
+            float total = 0;
+            for (int i = 1; i < path.Length; i++) total += Vector3.Distance(path[i - 1], path[i]);
+            return total;
         }
 
         internal bool Advance(float deltaTime)
@@ -69,12 +74,12 @@ namespace Holoville.HOTween
         static Driver driver;
 
         /// <summary>Tweens the named property to the value; a Transform's "rotation" takes Euler angles.</summary>
-        public static Tweener To(object p_target, float p_duration, TweenParms p_parms)
+        public static Tweener To(object target, float duration, TweenParms parms)
         {
-            string name = p_target is Transform && p_parms.property == "rotation" ? "eulerAngles" : p_parms.property;
-            var tweener = new Tweener { target = p_target, property = p_target.GetType().GetProperty(name), duration = p_duration, loops = p_parms.loops };
-            tweener.from = (Vector3)tweener.property.GetValue(p_target);
-            tweener.change = (Vector3)p_parms.endValue - tweener.from;
+            string name = target is Transform && parms.property == "rotation" ? "eulerAngles" : parms.property;
+            var tweener = new Tweener { target = target, property = target.GetType().GetProperty(name), duration = duration, loops = parms.loops };
+            tweener.from = (Vector3)tweener.property.GetValue(target);
+            tweener.change = (Vector3)parms.endValue - tweener.from;
             if (driver == null || driver.gameObject.destroyed) driver = new GameObject("HOTween").AddComponent<Driver>();
             driver.tweens.Add(tweener);
             return tweener;

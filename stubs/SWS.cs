@@ -36,8 +36,7 @@ namespace SWS
         void Update()
         {
             if (tween == null || tween.isPaused) return;
-            float length = 0;
-            for (int i = 1; i < tween.path.Length; i++) length += Vector3.Distance(tween.path[i - 1], tween.path[i]);
+            float length = tween.PathLength();
             travelled += speed * Time.deltaTime;
             transform.position = tween.GetPointOnPath(length > 0 ? travelled / length : 1);
         }
@@ -76,12 +75,8 @@ namespace SWS
             agent.SetDestination(pathContainer.waypoints[current].position);
         }
 
-        /// <summary>Stops following the waypoints; the agent stops too unless told to keep its destination.</summary>
-        public void Pause(bool stopAgent)
-        {
-            paused = true;
-            if (stopAgent) agent.SetDestination(transform.position);
-        }
+        /// <summary>Stops following the waypoints; the agent keeps the destination it is given.</summary>
+        public void Pause(bool stopAgent) { paused = true; }
 
         public void Resume()
         {

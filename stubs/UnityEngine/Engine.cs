@@ -231,7 +231,7 @@ namespace UnityEngine
         /// <summary>Builds the named scene's objects; the engine then wakes them.</summary>
         public static Action<string> sceneBuilder;
         public static string sceneName { get; private set; }
-        public static int frameCount { get; private set; }
+        static int frameCount;
         public static IEnumerable<GameObject> Objects { get { return objects; } }
         public static IDictionary<string, object> Prefs { get { return PlayerPrefs.values; } }
         public static IEnumerable<Component> Components(GameObject go) { return go.components; }
