@@ -79,7 +79,7 @@ public static class Scenes
     {
         Alias("GSSInAppPurchases", "gssInApp");
         Row("buses", "Bus", 4);
-        Wire(Add<LevelSelectionScript>("LevelSelectionScript"));
+        Wire(Add<LevelSelectionScript>("LSSScreen"));
         Add<TaxiSelectionScript>("TaxiSelectionScript").cost = new[] { 0, 5000, 10000, 20000 };
         Wire(Add<TaxiSelectionScript>("TaxiSelectionScript"));
         Obj("leftButton", typeof(Image));
@@ -152,6 +152,7 @@ public static class Scenes
         gs.woodlogsChildRot = new Vector3[3];
         gs.controlHandling = new RCC_Settings();
         Wire(gs);
+        foreach (GameObject level in gs.levels) level.SetActive(false);
         for (int i = 0; i < 10; i++) gs.SpownPoint[i].transform.position = new Vector3(100 * i, 0, 0);
         gs.GameOverText.text = "Level Failed";
         Hide("ObjectiveDialog", "pauseDialog", "LevelFailDialog", "LevelCompleteDialog", "loading", "RateUsDialogue", "RewardedVideoDialogue",

@@ -20,7 +20,7 @@ public class FinalSelectedBus : MonoBehaviour {
 	}
 
 	public void ResetVals(){
-		Vehicles [GameConstant.vehicleNo] = null;
+		Vehicles [GameConstant.vehicleNo].ResetCar ();
 	}
 
 	public void ChangeFinalTruck(){

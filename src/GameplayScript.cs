@@ -874,7 +874,7 @@ public class GameplayScript : MonoBehaviour, IGSSInAppPurchases
         totalLevelsUnlocked = PlayerPrefs.GetInt(GameConstant.unlockLevelsPref, 1);
         // Progress only advances when the player finishes the highest unlocked level. Replaying an
         // earlier level unlocks nothing.
-        if (currentLevel == totalLevelsUnlocked)
+        if (currentLevel == totalLevelsUnlocked && totalLevelsUnlocked < 10)
         {
             totalLevelsUnlocked += 1;
             PlayerPrefs.SetInt(GameConstant.unlockLevelsPref, totalLevelsUnlocked);

@@ -43,8 +43,7 @@ public class LevelSelectionScript : MonoBehaviour {
         totalLevelsUnlocked = PlayerPrefs.GetInt(GameConstant.unlockLevelsPref, 1);
         // Zero-based index of the highest unlocked level. For example, 3 unlocked gives 2.
         selectedlevel = totalLevelsUnlocked - 1;
-        // Locks[0] belongs to level 1. The unlock count may exceed the array, so the loop is
-        // capped at Locks.Length.
+        // Locks[0] belongs to level 1.
         for (int i = 0; i < totalLevelsUnlocked && i < Locks.Length; i++)
         {
             Locks[i].SetActive(false);
@@ -63,7 +62,8 @@ public class LevelSelectionScript : MonoBehaviour {
         // Each rewarded ad shown unlocks one more level, so 4 becomes 5. Reloading the scene lets
         // Start hide the new lock.
         int g = PlayerPrefs.GetInt(GameConstant.unlockLevelsPref, 1);
-        g = g + 1;
+        if (g < 10)
+            g = g + 1;
         PlayerPrefs.SetInt(GameConstant.unlockLevelsPref, g);
         Debug.Log(g);
         Application.LoadLevel("LevelSelection");

@@ -212,7 +212,8 @@ public class MainMenuScript : MonoBehaviour, IGSSInAppPurchases
     // The stored count defaults to 1, so the first rewarded video unlocks a second level. The loop
     // then clears locks 0..count-1, and Locks must have at least count entries.
     int count = PlayerPrefs.GetInt(GameConstant.unlockLevelsPref, 1);
-    count++;
+    if (count < 10)
+        count++;
 
     for (int i = 0; i < count; i++)
     {
@@ -932,9 +933,12 @@ public void StartWatchVideo()
 			buttonClickSound.Play ();
 		vehiclestuff.SetActive (true);
 		VehicleScreen.SetActive (true);
+		buses.transform.localPosition = new Vector3 (0, 1, 90);
 
 		MainMenuScreen.SetActive (false);
 		menuLiveData.SetActive (false);
+		CheckBusAwake ();
+		VehiclePrefsCheck ();
 	}
 
 	/// <summary>

@@ -24,7 +24,7 @@ public class GameplayTests : Play
     {
         PlayerPrefs.SetInt("DoubleTime", 1);
         Level(4, 5);
-        Assert.True(Active("levels3") && !Active("levels0") && !Active("levels2"));
+        Assert.True(Active("levels3") && !Active("levels0") && !Active("levels2") && !Active("levels5"));
         Assert.Equal(300, GS.totalTime);
         Assert.Equal(new Vector3(300, 0, 0).ToString(), Obj("Vehicle5").transform.position.ToString());
         Assert.True(Active("Vehicle5") && !Active("BUS"));
@@ -193,6 +193,19 @@ public class GameplayTests : Play
     }
 
     [Fact]
+    public void TheUnlockCountStopsAtTheTenLevels()
+    {
+        PlayerPrefs.SetInt(GameConstant.unlockLevelsPref, 10);
+        Level(10, 1, "GameplayScript GameComplete");
+        Assert.Equal(10, Pref(GameConstant.unlockLevelsPref));
+        Start("MainMenu", "MainMenuScript WatchVideoButtonForLevel");
+        Start("LevelSelection", "LSSScreen watchVideo");
+        Assert.Equal(10, Pref(GameConstant.unlockLevelsPref));
+        Start("MainMenu");
+        Assert.DoesNotContain("Error", Log);
+    }
+
+    [Fact]
     public void ReplayingAnEarlierLevelUnlocksNothingAndAThirdUnlockAsksForARating()
     {
         PlayerPrefs.SetInt(GameConstant.unlockLevelsPref, 3);
@@ -322,6 +335,8 @@ public class GameplayTests : Play
         Assert.True(Active("NotEnoughCash"));
         Assert.False(Active("GasStation.gasBar"));
         Assert.Equal(50, Pref(GameConstant.Xp_Pref));
+        Do("GasStation OnTriggerExit BUS");
+        Assert.DoesNotContain("no receiver", Log);
     }
 
     [Fact]

@@ -101,6 +101,7 @@ public class LevelEventTests : Play
     [Fact]
     public void TrailerHitchAndGoOn()
     {
+        PlayerPrefs.SetInt("Selected Bus", 4);
         Playing(1, "Trailer OnTriggerEnter Joint");
         Assert.False(Active("Trailer.Front") || Active("Trailer.Back"));
         Assert.True(Get<Rigidbody>("Trailer.Front").isKinematic);
@@ -109,14 +110,15 @@ public class LevelEventTests : Play
         Assert.Equal("Transport the millitary supplies to the destination", Get<Text>("objectiveText").text);
         Assert.Null(Obj("Chekpoint"));
         Assert.Equal(0, Pref("IsForward"));
-        Assert.Null(FinalSelectedBus.Sbh.Vehicles[1]);
+        Do("GameplayScript HandBrakeOn");
+        Assert.True(Get<Rigidbody>("Vehicle4").isKinematic);
         Do("Trailer OnTriggerEnter Joint", "Trailer GoOn", "wait 0.1");
         Assert.Equal(0, Pref("IsForward"));
         Assert.True(Active("Trailer.cameraView") && Active("Trailer.ParkingPosition"));
         Assert.Equal(1, Pref("CheckPointStatus"));
-        Assert.Same(Obj("FinalTruck"), GS.BUS);
+        Assert.Same(Obj("FinalTruck"), FinalSelectedBus.Sbh.Vehicles[4].gameObject);
         Assert.Same(Obj("FinalTruck").transform, Get<CameraFollow>("Main Camera").target);
-        Assert.DoesNotContain("no receiver", Log);
+        Assert.DoesNotContain("Error", Log);
     }
 
     [Fact]

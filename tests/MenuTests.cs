@@ -101,6 +101,18 @@ public class MenuTests : Play
     static MainMenuScript FindMenu() { return Object.FindObjectOfType<MainMenuScript>(); }
 
     [Fact]
+    public void TheGarageOpensAtTheFirstVehicleOfTheLastLevelChoice()
+    {
+        Start("MainMenu", "MainMenuScript GarageButtonClicked", "wait 1.1");
+        Assert.Equal(-30, Obj("buses").transform.localPosition.x, 3);
+        Do("MainMenuScript LeftNavButton_OnClick", "wait 1.1");
+        Assert.Equal("4,000", Get<Text>("costText").text);
+        Do("MainMenuScript RightNavButton_OnClick", "wait 1.1", "MainMenuScript RightNavButton_OnClick", "wait 1.1");
+        Assert.Equal("3,000", Get<Text>("costText").text);
+        Assert.DoesNotContain("Error", Log);
+    }
+
+    [Fact]
     public void BrowsingSlidesOnceAtATimeAndBuyingNeedsTheCash()
     {
         Start("MainMenu", "MainMenuScript LevelButtonClicked 2", "wait 1.1", "MainMenuScript RightNavButton_OnClick", "MainMenuScript RightNavButton_OnClick", "wait 1.1");
@@ -160,7 +172,8 @@ public class MenuTests : Play
     [Fact]
     public void UnpaidStoreOffersAreLoggedAsCanceled()
     {
-        Start("MainMenu", "MainMenuScript RemoveAdsButtonClicked", "MainMenuScript UnlockAllBusClick", "MainMenuScript CashButton_5000");
+        Start("MainMenu", "MainMenuScript RemoveAdsButtonClicked", "MainMenuScript UnlockAllBusClick", "MainMenuScript CashButton_5000", "MainMenuScript PurchaseSuccessful cash_5000");
+        Assert.Contains("refused", Log);
         Assert.Contains("Remove Ads InApp Canceled", Log);
         Assert.Contains("Unlock All(Levels) InApp Canceled", Log);
         Assert.Equal(0, Pref("RemoveAds") + Pref("Bus9") + Pref(GameConstant.Xp_Pref));
@@ -216,32 +229,31 @@ public class MenuTests : Play
         Start("LevelSelection");
         Assert.True(!Active("Locks1") && Active("Locks2"));
         Assert.True(Get<AudioSource>("MM").isPlaying);
-        Do("LevelSelectionScript LevelButtonClicked 4");
-        Assert.Equal(4, Pref(GameConstant.currentLevelpref));
-        Assert.True(Active("VehicleScreen") && !Active("LSSScreen"));
-        Do("LevelSelectionScript BackButtonClicked");
-        Assert.True(Active("MainMenuScreen") && Active("menuLiveData"));
-        Do("LevelSelectionScript watchVideo");
+        Do("LSSScreen watchVideo");
         Assert.Equal(3, Pref(GameConstant.unlockLevelsPref));
         Assert.False(Active("Locks2"));
         Assert.Equal(2, Log.Split("[scene LevelSelection]").Length - 1);
+        Do("LSSScreen LevelButtonClicked 4");
+        Assert.Equal(4, Pref(GameConstant.currentLevelpref));
+        Assert.True(Active("VehicleScreen") && !Active("LSSScreen"));
+        Do("LSSScreen BackButtonClicked");
+        Assert.True(Active("MainMenuScreen") && Active("menuLiveData"));
     }
 
     [Fact]
     public void BusSelection()
     {
-        Start("LevelSelection");
+        Start("LevelSelection", "LSSScreen LevelButtonClicked 2", "TaxiSelectionScript VideoButtonClicked");
         Assert.Equal(1, Pref("Bus1"));
-        Assert.Equal("$ 30,000", Get<Text>("XPText").text);
+        Assert.Equal("$ 30,300", Get<Text>("XPText").text);
+        Assert.Equal(1, Log.Split("[scene LevelSelection]").Length - 1);
         Assert.False(Get<Image>("leftButton").enabled);
         Do("TaxiSelectionScript RightNavButton_OnClick", "wait 1.1");
         Assert.Equal("Use $ 5,000 to unlock this Bus", Get<Text>("costText").text);
         Assert.False(Active("SelectButton"));
         Do("TaxiSelectionScript BuyButtonClicked");
-        Assert.Equal(25000, Pref(GameConstant.Xp_Pref));
+        Assert.Equal(25300, Pref(GameConstant.Xp_Pref));
         Assert.Equal(1, Pref("Bus2"));
-        Do("TaxiSelectionScript onRewardedVideoAdShown");
-        Assert.Equal("$ 25,300", Get<Text>("XPText").text);
         Do("TaxiSelectionScript UnlockAllBusClick");
         Assert.Contains("Unlock All(Levels) InApp Canceled", Log);
         Assert.Equal(0, Pref("Bus4"));
@@ -263,7 +275,10 @@ public class MenuTests : Play
         Assert.Equal(640, loading.x, 3);
         Assert.Equal(360, loading.y, 3);
         Assert.Equal(533.333f, loading.width, 2);
-        Do("wait 0.1");
+        Do("wait 0.1", "show GUI");
+        Assert.Equal("Loading", Scene);
+        Assert.Contains("\"group at (373.3, 343.1, 48.0, 33.8)\"", Log);
+        Do("wait 1");
         Assert.Equal("MainMenu", Scene);
     }
 }

@@ -11,7 +11,8 @@ public class WorldTests : Play
         Start("GamePlay", "wait 0.1");
         Assert.Equal("RainySky", Get<Skybox>("Main Camera").material.name);
         Assert.True(Active("Weather.Rain"));
-        Assert.Equal(new Color(0.4f, 0.4f, 0.5f), RenderSettings.ambientSkyColor);
+        Do("show RenderSettings");
+        Assert.Contains("ambientSkyColor=RGBA(0.4, 0.4, 0.5, 1)", Log);
         Assert.Equal("dayMat0", Get<MeshRenderer>("SideStone").materials[0].name);
         Assert.True(Active("Bus2") && !Active("Bus1") && !Active("ColliderType10") && Active("ColliderType20"));
         Assert.False(Get<MeshRenderer>("ExtraWheels0").enabled);
@@ -66,8 +67,9 @@ public class WorldTests : Play
     [Fact]
     public void WaypointPaths()
     {
-        Start("GamePlay", "wait 1");
+        Start("GamePlay", "wait 1", "show GUI");
         Assert.True(Get<SWS.splineMove>("Walker").tween.isPaused);
+        Assert.Contains("label \"Welcome to this customized input example\" at (1150.0, 370.0, 110.0, 90.0)", Log);
         Assert.Equal(Vector3.zero.ToString(), Obj("Walker").transform.position.ToString());
         Do("Walker ShowInformation On the way", "key up", "wait 1");
         Assert.Equal("On the way", Get<CameraInputDemo>("Walker").infoText);
@@ -82,7 +84,8 @@ public class WorldTests : Play
         Assert.Equal(0f, Get<Animator>("PathRunner").parameters["Speed"]);
         Do("Messenger PrintText hello there", "Messenger RotateSprite 45", "Messenger ActivateForTime ShownObject", "Messenger SetDestination NavTarget");
         Assert.Contains("hello there", Log);
-        Assert.Equal(45, Obj("Messenger").transform.eulerAngles.y, 0);
+        Do("show Messenger");
+        Assert.Contains("rotation (0.00, 45.00, 0.00)", Log);
         Assert.True(Active("ShownObject"));
         Do("wait 7");
         Assert.False(Active("ShownObject"));

@@ -154,7 +154,7 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.AI
 {
-    public enum NavMeshPathStatus { PathComplete, PathPartial, PathInvalid }
+    public enum NavMeshPathStatus { PathComplete }
 
     /// <summary>Walks straight to its destination at its speed: there is no navmesh to go around.</summary>
     public class NavMeshAgent : Behaviour

@@ -31,8 +31,6 @@ namespace UnityEngine
         }
 
         internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
-
-        public override string ToString() { return name; }
     }
 
     public sealed class GameObject : Object
@@ -263,7 +261,7 @@ namespace UnityEngine
         {
             while (true)
             {
-                if (pendingScene != null && (withAsync || pendingAsync == null))
+                if (pendingScene != null && (pendingAsync == null || withAsync && pendingAsync.progress >= 0.9f))
                 {
                     string name = pendingScene;
                     AsyncOperation operation = pendingAsync;
@@ -296,9 +294,10 @@ namespace UnityEngine
             foreach (GameObject root in objects.Where(g => g.transform.parent == null && g.activeSelf).ToList()) Activate(root);
         }
 
-        /// <summary>One frame of the given length, scaled by Time.timeScale.</summary>
+        /// <summary>One frame of the given length, scaled by Time.timeScale. An async load takes about a second.</summary>
         public static void Step(float seconds)
         {
+            if (pendingAsync != null) pendingAsync.progress = Math.Min(0.9f, pendingAsync.progress + seconds * 0.9f);
             Settle(true);
             frameCount++;
             Time.deltaTime = seconds * Time.timeScale;
@@ -323,6 +322,7 @@ namespace UnityEngine
             }
             coroutines.RemoveAll(c => c.done);
             foreach (Behaviour b in Behaviours()) if (Running(b)) Call(b, "LateUpdate");
+            GUI.drawn = new List<string>();
             foreach (Behaviour b in Behaviours()) if (Running(b)) Call(b, "OnGUI");
         }
 
@@ -334,18 +334,18 @@ namespace UnityEngine
         public static void TriggerEnter(GameObject receiver, Collider other)
         {
             contacts.Add(new KeyValuePair<GameObject, Collider>(receiver, other));
-            SendMessage(receiver, "OnTriggerEnter", other);
+            Deliver(receiver, "OnTriggerEnter", other);
         }
 
         public static void TriggerExit(GameObject receiver, Collider other)
         {
             contacts.RemoveAll(c => c.Key == receiver && c.Value == other);
-            SendMessage(receiver, "OnTriggerExit", other);
+            Deliver(receiver, "OnTriggerExit", other);
         }
 
         public static void CollisionEnter(GameObject receiver, Collider other)
         {
-            SendMessage(receiver, "OnCollisionEnter", new Collision(other));
+            Deliver(receiver, "OnCollisionEnter", new Collision(other));
         }
 
         internal static IEnumerable<GameObject> Live() { return objects.Where(g => g.activeInHierarchy).ToList(); }
@@ -459,9 +459,15 @@ namespace UnityEngine
 
         internal static void SendMessage(GameObject go, string name, params object[] args)
         {
+            if (!Deliver(go, name, args)) Debug.LogError("SendMessage " + name + " has no receiver! (" + go.name + ")");
+        }
+
+        /// <summary>Calls the method on each script of the object; physics messages need no receiver.</summary>
+        static bool Deliver(GameObject go, string name, params object[] args)
+        {
             bool received = false;
             foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList()) received |= Call(b, name, args);
-            if (!received) Debug.LogError("SendMessage " + name + " has no receiver! (" + go.name + ")");
+            return received;
         }
 
         /// <summary>Runs a message method by name, private ones included; an IEnumerator result runs as a coroutine.</summary>

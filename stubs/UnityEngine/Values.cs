@@ -17,7 +17,6 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-        public static Vector3 operator *(float d, Vector3 a) { return a * d; }
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
         public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
@@ -194,13 +193,21 @@ namespace UnityEngine
         public static void SetQualityLevel(int index, bool applyExpensiveChanges) { qualityLevel = index; }
     }
 
+    /// <summary>Nothing is drawn: the last OnGUI pass's calls are kept, a line each, with their rects.</summary>
     public static class GUI
     {
-        public static void DrawTexture(Rect position, Texture image) { }
-        public static void BeginGroup(Rect position) { }
-        public static void EndGroup() { }
-        public static void Box(Rect position, string text) { }
-        public static void Label(Rect position, string text) { }
+        internal static List<string> drawn = new List<string>();
+
+        public static void DrawTexture(Rect position, Texture image) { Draw("texture " + (image == null ? "null" : image.name), position); }
+        public static void BeginGroup(Rect position) { Draw("group", position); }
+        public static void EndGroup() { drawn.Add("end group"); }
+        public static void Box(Rect position, string text) { Draw("box \"" + text + "\"", position); }
+        public static void Label(Rect position, string text) { Draw("label \"" + text + "\"", position); }
+
+        static void Draw(string what, Rect r)
+        {
+            drawn.Add(string.Format(CultureInfo.InvariantCulture, "{0} at ({1:F1}, {2:F1}, {3:F1}, {4:F1})", what, r.x, r.y, r.width, r.height));
+        }
     }
 
     public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
