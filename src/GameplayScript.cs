@@ -903,7 +903,7 @@ public class GameplayScript : MonoBehaviour, IGSSInAppPurchases
     /// </summary>
     IEnumerator CashCalculate()
     {
-        int prefxp = PlayerPrefs.GetInt(GameConstant.Xp_Pref,9999999);
+        int prefxp = PlayerPrefs.GetInt(GameConstant.Xp_Pref,0);
         PlayerPrefs.SetInt(GameConstant.Xp_Pref, prefxp);
         yield return new WaitForSeconds(2f);
         int score = 0;

@@ -20,10 +20,11 @@ public class GasFillingHandler : MonoBehaviour {
     public int xp;
     public GameObject NotEnoughCash;
     bool once;
+    bool filling;
 
     void Start()
     {
-     xp = PlayerPrefs.GetInt(GameConstant.Xp_Pref, 9898989);
+     xp = PlayerPrefs.GetInt(GameConstant.Xp_Pref, 0);
     // Writing back the value just read means the key exists from here on, even when the default
     // was used.
     PlayerPrefs.SetInt(GameConstant.Xp_Pref, xp);
@@ -33,7 +34,7 @@ public class GasFillingHandler : MonoBehaviour {
     void OnTriggerEnter(Collider other)
     {
       
-        if (other.GetComponent<Collider>().tag.Equals("Bus"))
+        if (other.GetComponent<Collider>().tag.Equals("Bus") && !filling)
         {
             StartCoroutine(GasFilling());
         }
@@ -59,6 +60,7 @@ public class GasFillingHandler : MonoBehaviour {
     {
         if (xp >= 100)
         {
+            filling = true;
             yield return new WaitForSeconds(2f);
 
             once = true;

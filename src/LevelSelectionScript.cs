@@ -23,10 +23,10 @@ public class LevelSelectionScript : MonoBehaviour {
         ConsoliAds.onRewardedVideoAdShownEvent -= videoAdShown;
     }
     /// <summary>
-    /// Added in Awake and removed in OnDisable. After a disable, a rewarded ad no longer unlocks
-    /// levels here.
+    /// Added in OnEnable and removed in OnDisable, so a rewarded ad unlocks levels here while the
+    /// screen shows.
     /// </summary>
-    void Awake()
+    void OnEnable()
     {
         ConsoliAds.onRewardedVideoAdShownEvent += videoAdShown;
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 /// <summary>
 /// Trigger on truck parts: tag "1" makes a soldier climb and re-path, tag "SetAnim" swaps him for a
@@ -8,6 +9,7 @@ using System.Collections;
 public class NewChangeAnimationInTruck : MonoBehaviour {
 
 	GameObject ArmyPerson;
+	Queue<GameObject> climbing = new Queue<GameObject> ();
 	public static int armyPersonNumber=0;
 	public SWS.PathManager[] paths;
 
@@ -26,6 +28,7 @@ public class NewChangeAnimationInTruck : MonoBehaviour {
 		if (gameObject.tag.Equals("1")) {
 			if (other.gameObject.tag.Equals ("ArmyPerson")) {
 				ArmyPerson = other.gameObject;
+				climbing.Enqueue (ArmyPerson);
 				ArmyPerson.GetComponent <SWS.splineMove> ().enabled = false;
 				ArmyPerson.GetComponent<Animation> ().Play ("climb");
 				// The 0.2 s delay lets the climb clip start before changePath stops it.
@@ -52,6 +55,7 @@ public class NewChangeAnimationInTruck : MonoBehaviour {
 	}
 
 	void changePath(){
+		ArmyPerson = climbing.Dequeue ();
 		ArmyPerson.GetComponent<Animation> ().Stop ("climb");
 		// paths needs at least two entries.
 		ArmyPerson.GetComponent <SWS.splineMove> ().SetPath (paths [1]);

@@ -67,7 +67,7 @@ public class PassengerPicking : MonoBehaviour {
 		DropPosition.SetActive (true);
 		// An object named arrowP must exist with a ChangeToEndTarget receiver.
 		GameObject.Find ("arrowP").SendMessage ("ChangeToEndTarget",DropPosition.transform);
-		int rand = Random.Range (1, 4);
+		int rand = Random.Range (1, 5);
 		string str = "She needs to catch her flight so Hurry Up!!!" ;
 		if (rand == 1) {
 			str = "She needs to catch her flight so Hurry Up!!!";

@@ -22,7 +22,7 @@ public class PlayinLevel1 : MonoBehaviour {
 			StartCoroutine (wait ());
 
 
-		}else if(PlayerPrefs.GetInt("OnceAnim") ==2){
+		}else if(PlayerPrefs.GetInt("OnceAnim") ==2 || PlayerPrefs.GetInt("OnceAnim") ==3){
 			StartCoroutine (wait ());
 
 		}

@@ -9,9 +9,9 @@ public class RotateWheelUsingWheelCollider : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Applies rpm / 60 × 360 degrees per frame to the visual wheel; the collider sits on this
+		// Turns the visual wheel by rpm / 60 × 360 degrees a second; the collider sits on this
 		// object.
 		wheel.transform.Rotate (new Vector3 (
-			GetComponent<WheelCollider> ().rpm / 60 * 360, 0, 0));
+			GetComponent<WheelCollider> ().rpm / 60 * 360 * Time.deltaTime, 0, 0));
 	}
 }

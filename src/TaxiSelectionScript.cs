@@ -37,12 +37,15 @@ public class TaxiSelectionScript : MonoBehaviour, IGSSInAppPurchases {
   }
 
   private void OnDisable() {
-    // Removes the handler added in Awake.
+    // Removes the handler added in OnEnable.
     ConsoliAds.onRewardedVideoAdShownEvent -= onRewardedVideoAdShown;
   }
 
-  private void Awake() {
+  private void OnEnable() {
     ConsoliAds.onRewardedVideoAdShownEvent += onRewardedVideoAdShown;
+  }
+
+  private void Awake() {
     // Bus 1 is always owned. Every Awake sets the coin balance to 30000, replacing any saved
     // amount.
     PlayerPrefs.SetInt("Bus1", 1);
@@ -165,6 +168,7 @@ public class TaxiSelectionScript : MonoBehaviour, IGSSInAppPurchases {
       SelectButton.SetActive(true);
       PlayerPrefs.SetInt("Bus" + selectedBusNum, 1);
     }
+    CheckForUnlock();
   }
 
   public void PurchaseSuccessful(string Id) {

@@ -86,7 +86,7 @@ public class Utilss
 	public static float getMultiObjectY (Transform obj)
 	{
 		float yPer = obj.localScale.y;
-		float outNewValY = yPer * 960 / 640 * Screen.width / Screen.height;
+		float outNewValY = yPer * 960 / 640 * Screen.height / Screen.width;
 		return outNewValY;
 	}
 

@@ -193,6 +193,13 @@ public class GameplayTests : Play
     }
 
     [Fact]
+    public void AFirstLevelCompletedWithNoSavedCashSavesThe300()
+    {
+        Playing("Destination OnTriggerEnter BUS", "wait 9");
+        Assert.Equal(300, Pref(GameConstant.Xp_Pref));
+    }
+
+    [Fact]
     public void TheUnlockCountStopsAtTheTenLevels()
     {
         PlayerPrefs.SetInt(GameConstant.unlockLevelsPref, 10);
@@ -312,7 +319,7 @@ public class GameplayTests : Play
     public void FuelStationFillsTheTankForCash()
     {
         PlayerPrefs.SetInt(GameConstant.Xp_Pref, 250);
-        Playing("GasStation OnTriggerEnter BUS", "wait 2.2");
+        Playing("GasStation OnTriggerEnter BUS", "wait 1", "GasStation OnTriggerExit BUS", "GasStation OnTriggerEnter BUS", "wait 1.2");
         Assert.True(Active("GasStation.gasBar") && Active("GasStation.animCamera") && !Active("Main Camera"));
         Assert.True(Get<Rigidbody>("BUS").isKinematic);
         Assert.True(Get<Image>("GasStation.gasfilling").fillAmount > 0);
@@ -322,8 +329,9 @@ public class GameplayTests : Play
         Assert.InRange(GS.totalTime, time + 44, time + 46);
         Assert.True(Active("Main Camera") && !Active("GasStation.animCamera") && !Get<Rigidbody>("BUS").isKinematic);
         Assert.False(Get<BoxCollider>("GasStation").enabled || Get<MeshRenderer>("GasStation").enabled);
-        Do("wait 1.1");
+        Do("wait 2");
         Assert.Equal(150, Pref(GameConstant.Xp_Pref));
+        Assert.InRange(GS.totalTime, time + 42, time + 44);
         Assert.False(Active("GasStation.gasBar"));
     }
 

@@ -67,7 +67,7 @@ public class LevelEventTests : Play
         Assert.False(Active("PickupZone.FakeCar") || Active("PickupZone.Passenger") || Get<Rigidbody>("Car").isKinematic);
         Assert.Equal(Obj("PickupZone.DropPosition").transform, Get<ArrowHandlerScript>("arrowP").target);
         Assert.Contains(Get<Text>("objectiveText").text, new[] { "She needs to catch her flight so Hurry Up!!!", "Hurry Up!!! Drive her to the Airport",
-            "Drive the lady to the Airport so she can Catch her flight on time." });
+            "Drive the lady to the Airport so she can Catch her flight on time.", "Let's Drive to the Airport and Drop the Lady on time" });
         Assert.Null(Obj("PickupZone"));
         Assert.DoesNotContain("no receiver", Log);
     }
@@ -131,9 +131,12 @@ public class LevelEventTests : Play
         Assert.InRange(Obj("Soldier0").transform.position.x, 1, 3);
         Do("TruckStep OnTriggerEnter Soldier0");
         Assert.Equal("climb", Get<Animation>("Soldier0").playing);
-        Do("wait 0.3");
-        Assert.Equal(Obj("ArmyPath1").GetComponent<SWS.PathManager>(), Get<SWS.splineMove>("Soldier0").pathContainer);
-        Assert.Equal("walk", Get<Animation>("Soldier0").playing);
+        Do("wait 0.1", "TruckStep OnTriggerEnter Soldier1", "wait 0.3");
+        foreach (string soldier in new[] { "Soldier0", "Soldier1" })
+        {
+            Assert.Equal(Obj("ArmyPath1").GetComponent<SWS.PathManager>(), Get<SWS.splineMove>(soldier).pathContainer);
+            Assert.Equal("walk", Get<Animation>(soldier).playing);
+        }
         Do("TruckSeat OnTriggerEnter Soldier0", "TruckSeat OnTriggerEnter Soldier1");
         Assert.False(Active("Soldier0") || Active("Soldier1"));
         Assert.True(Active("armyPersonsTruck10") && Active("armyPersonsTruck11"));

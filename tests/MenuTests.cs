@@ -236,6 +236,8 @@ public class MenuTests : Play
         Do("LSSScreen LevelButtonClicked 4");
         Assert.Equal(4, Pref(GameConstant.currentLevelpref));
         Assert.True(Active("VehicleScreen") && !Active("LSSScreen"));
+        Do("TaxiSelectionScript BackButtonClicked", "LSSScreen watchVideo");
+        Assert.Equal(4, Pref(GameConstant.unlockLevelsPref));
         Do("LSSScreen BackButtonClicked");
         Assert.True(Active("MainMenuScreen") && Active("menuLiveData"));
     }
@@ -254,6 +256,7 @@ public class MenuTests : Play
         Do("TaxiSelectionScript BuyButtonClicked");
         Assert.Equal(25300, Pref(GameConstant.Xp_Pref));
         Assert.Equal(1, Pref("Bus2"));
+        Assert.Equal(2, Pref("Selected Bus"));
         Do("TaxiSelectionScript UnlockAllBusClick");
         Assert.Contains("Unlock All(Levels) InApp Canceled", Log);
         Assert.Equal(0, Pref("Bus4"));

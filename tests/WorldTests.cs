@@ -30,7 +30,9 @@ public class WorldTests : Play
         Assert.True(Active("Tutorial.image"));
         Do("wait 3.1");
         Assert.False(Active("Tutorial.image"));
-        Do("load GamePlay", "load GamePlay", "load GamePlay");
+        Do("load GamePlay", "load GamePlay", "wait 3.1");
+        Assert.False(Active("Tutorial.image"));
+        Do("load GamePlay");
         Assert.Equal(3, Pref("OnceAnim"));
         Assert.False(Active("Tutorial.image"));
     }
@@ -57,9 +59,9 @@ public class WorldTests : Play
         Assert.Equal(270, Turned("WheelWithCollider", collider).x, 1);
         Assert.Equal(90, Turned("CarWheel", carWheel).x, 1);
         Assert.Equal(45, Turned("Rotator", rotator).x, 1);
-        Assert.Equal(0, Turned("WheelCollider.wheel", driven).x, 1);
-        Do("wait 0.034");
         Assert.Equal(180, Turned("WheelCollider.wheel", driven).x, 1);
+        Do("wait 0.034");
+        Assert.Equal(186, Turned("WheelCollider.wheel", driven).x, 1);
         Do("wait 1.5");
         Assert.Equal(114, Turned("Rotator", rotator).x, 0);
     }
@@ -122,6 +124,7 @@ public class WorldTests : Play
         Assert.Equal(new Vector3(1.19f, 2, 1).ToString(), sign.transform.localScale.ToString());
         Assert.Equal(11.85f, sign.transform.localPosition.x, 2);
         Assert.Equal(5, sign.transform.localPosition.y);
+        Assert.Equal(1.69f, Utilss.getMultiObjectY(sign.transform), 2);
         Assert.Equal(Utilss.getMultiObjPosX(10), Utilss.getMultiResX(10));
         Assert.True(Utilss.isInternetConnected());
         Application.internetReachability = NetworkReachability.NotReachable;
