@@ -928,7 +928,7 @@ public class GameplayScript : MonoBehaviour, IGSSInAppPurchases
         rccCam.GetComponent<AudioListener>().enabled = false;
     }
 
-	public void RateUsCliShowLevelCompleteDialogcked(){
+	public void RateUsClicked(){
         if (PlayerPrefTags.isMusicOn)
         {
             buttonClickSound.Play();

@@ -48,7 +48,7 @@ public class NewChangeAnimationInTruck : MonoBehaviour {
 		}
 	}
 
-	IEnumerator MyFunction(GameObject person, float delayTime)
+	IEnumerator DisableAfterDelay(GameObject person, float delayTime)
 	{
 		yield return new WaitForSeconds(delayTime);
 		person.SetActive (false);

@@ -10,7 +10,7 @@ public class SideStoneMatChange : MonoBehaviour {
   /// Yields once before swapping. sceneChange 0 picks the day materials, 1 picks night, and any
   /// other value keeps the current ones.
   /// </summary>
-  private IEnumerator CHaloChaliye() {
+  private IEnumerator ChangeMaterials() {
     yield return new WaitForSeconds(0);
     mats = GetComponent<MeshRenderer>().materials;
     if (GameConstant.sceneChange == 0)
@@ -20,6 +20,6 @@ public class SideStoneMatChange : MonoBehaviour {
   }
 
   private void Awake() {
-    StartCoroutine(CHaloChaliye());
+    StartCoroutine(ChangeMaterials());
   }
 }

@@ -219,7 +219,7 @@ public class GameplayTests : Play
         Playing("GameplayScript GameComplete");
         Assert.Equal(3, Pref(GameConstant.unlockLevelsPref));
         Assert.True(Active("RateUsDialogue"));
-        Do("GameplayScript RateUsCliShowLevelCompleteDialogcked");
+        Do("GameplayScript RateUsClicked");
         Assert.Equal(1, Pref("AlreadyRated"));
         Assert.Contains("open URL market://details", Log);
         Assert.False(Active("RateUsDialogue"));
