@@ -911,7 +911,7 @@ public class GameplayScript : MonoBehaviour, IGSSInAppPurchases
         for (int i = 0; i < 10; i++)
         {
             yield return new WaitForSeconds(.1f);
-            score += (30);
+            score += 30;
             xpText.text = score.ToString();
         }
         yield return new WaitForSeconds(0.8f);

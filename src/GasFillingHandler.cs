@@ -49,7 +49,7 @@ public class GasFillingHandler : MonoBehaviour {
         // after refuelling. At 0.3 per second it fills in about 3.3 s.
         if (other.gameObject.tag.Equals("Bus") &&  gasfilling.fillAmount < 1 && once && xp >=100)
         {
-            gasfilling.fillAmount += 0.3f * Time.deltaTime*1;
+            gasfilling.fillAmount += 0.3f * Time.deltaTime;
 
         }
     }

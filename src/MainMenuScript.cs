@@ -447,13 +447,13 @@ public void StartWatchVideo()
 
 	public void BuyButtonClicked()
 	{
-		int temp = PlayerPrefs.GetInt (GameConstant.Xp_Pref, 0);
+		int cash = PlayerPrefs.GetInt (GameConstant.Xp_Pref, 0);
 		// Cash is only deducted when the balance covers the price. CheckForUnlock runs either way
 		// to refresh the stats and buttons.
-		if (temp >= cost [selectedBusNum - 1]) {
-			temp -= cost [selectedBusNum - 1];
-			PlayerPrefs.SetInt (GameConstant.Xp_Pref, temp);
-			XPText.text = temp.ToString ();
+		if (cash >= cost [selectedBusNum - 1]) {
+			cash -= cost [selectedBusNum - 1];
+			PlayerPrefs.SetInt (GameConstant.Xp_Pref, cash);
+			XPText.text = cash.ToString ();
 			lockedImg.SetActive (false);
 			SelectButton.SetActive (true);
 			PlayerPrefs.SetInt ("Bus" + (selectedBusNum), 1);
@@ -525,8 +525,7 @@ public void StartWatchVideo()
 		// selectedlevel points at the highest unlocked level, which is one less than the unlock
 		// count.
 		selectedlevel = totalLevelsUnlocked - 1;
-		int temp =PlayerPrefs.GetInt (GameConstant.Xp_Pref, 0);
-		XPText.text = temp.ToString ("n0");
+		XPText.text = PlayerPrefs.GetInt (GameConstant.Xp_Pref, 0).ToString ("n0");
 		ShowSelectedBus ();
 	}
 

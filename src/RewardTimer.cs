@@ -59,7 +59,7 @@ public class RewardTimer : MonoBehaviour
 				// Example: 125 shows as 02:05.
 				seconds = (TimerVal % 60);
 				if (!Stop) {
-					TimerText.text = string.Format ("{0:00}:{1:00}", minutes, seconds).ToString ();
+					TimerText.text = string.Format ("{0:00}:{1:00}", minutes, seconds);
 				}
             }
             else

@@ -50,7 +50,7 @@ public class WeatherSystem : MonoBehaviour {
 		if (weathers [rand].weatherType == WeatherType.Rainy) {
 			Rain.SetActive (true);
 		}
-		Debug.Log ("Rain: " + 3 + " WeatherType: " + (int)weathers [rand].weatherType);
+		Debug.Log ("Rain: " + (int)WeatherType.Rainy + " WeatherType: " + (int)weathers [rand].weatherType);
 		if (GameplayScript.gsh.levelNumber == 3) {
 			Debug.Log (GameplayScript.gsh.levelNumber);
 		}
