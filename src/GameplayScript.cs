@@ -1,11 +1,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using TouchScript.Gestures;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.Advertisements;
 using ConsoliPELDERIXUtills = ConsoliGSSUtills;
 using PELDERIXInAppPurchases = GSSInAppPurchases;
 

@@ -86,7 +86,3 @@ public class CustomAnalytics
 
 /// <summary>Stand-in for a camera image effect of the renderer: nothing of its own.</summary>
 public class CameraFilterPack_Atmosphere_Rain_Pro_3D : MonoBehaviour { }
-
-namespace ConsoliDLL { class Placeholder { } }
-namespace TouchScript.Gestures { class Placeholder { } }
-namespace Stores { class Placeholder { } }

@@ -181,6 +181,3 @@ namespace UnityEngine.AI
         }
     }
 }
-
-namespace UnityEngine.Advertisements { class Advertisement { } }
-namespace UnityEngine.SocialPlatforms { class Social { } }
